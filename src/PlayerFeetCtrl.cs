@@ -1,6 +1,5 @@
 using Assets.Scripts;
 using Assets.Scripts.Common.Constant;
-using Assets.Scripts.UIControl;
 using UnityEngine;
 
 public class PlayerFeetCtrl : MonoBehaviour

@@ -1,0 +1,8 @@
+namespace Assets.Scripts {
+	public enum EnemyAI {
+		NORMAL,
+		SMART,
+		SMARTEST,
+		IMMORTAL
+	}
+}

@@ -1,0 +1,6 @@
+namespace Assets.Scripts.Model {
+	public enum GameLoadMode {
+		SCENE,
+		CHECKPOINT
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Model {
+	public enum Scene {
+		MENU,
+		LEVELS,
+		LEVEL1,
+		LEVEL2,
+		LEADERBOARD
+	}
+}

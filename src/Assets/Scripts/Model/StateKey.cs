@@ -1,0 +1,5 @@
+namespace Assets.Scripts.Model {
+	public enum StateKey {
+		PLAYER
+	}
+}

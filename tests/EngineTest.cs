@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The scripts keep static singletons, so tests run one at a time.
@@ -18,6 +19,15 @@ public abstract class EngineTest : IDisposable {
 	public void Dispose() {
 		Host.Reset();
 		Directory.Delete(saveFolder, true);
+	}
+
+	/// <summary>Starts at the menu, as the example does, then loads a build index.</summary>
+	protected static void Open(int buildIndex) {
+		Scenes.Register();
+		SceneManager.LoadScene(0);
+		Host.Frame();
+		SceneManager.LoadScene(buildIndex);
+		Host.Frame();
 	}
 
 	protected static void Frames(int count) {

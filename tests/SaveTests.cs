@@ -1,29 +1,13 @@
-using System;
 using System.IO;
 using Assets.Scripts;
 using Assets.Scripts.Model;
-using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class SaveTests : EngineTest {
-	static ScoreAndHealthCtrl LevelScoreAndHealth() {
-		GameObject hud = new GameObject("hud");
-		hud.SetActive(false);
-		ScoreAndHealthCtrl ctrl = hud.AddComponent<ScoreAndHealthCtrl>();
-		ctrl.healthProgress = new GameObject("health", typeof(RectTransform));
-		ctrl.coins = hud.AddComponent<Text>();
-		ctrl.life = new GameObject("life", typeof(Text)).GetComponent<Text>();
-		ctrl.score = new GameObject("score", typeof(Text)).GetComponent<Text>();
-		ctrl.player = new GameObject("player");
-		ctrl.currentLevel = 1;
-		hud.SetActive(true);
-		return ctrl;
-	}
-
 	[Fact]
 	public void SavedProgressIsEncryptedAndLoadsBack() {
-		ScoreAndHealthCtrl ctrl = LevelScoreAndHealth();
+		Open(2);
+		ScoreAndHealthCtrl ctrl = ScoreAndHealthCtrl.instance;
 		ctrl.UpdateScore(450);
 		ctrl.UpdateLife(4);
 		ctrl.updateHealth(20);

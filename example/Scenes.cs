@@ -56,9 +56,9 @@ public static class Scenes {
 		GameObject ground = new GameObject("ground", typeof(Collider2D)) { tag = "Ground", layer = GroundLayer };
 		ground.transform.position = new Vector3(40, -0.5f);
 		ground.GetComponent<Collider2D>().size = new Vector2(120, 1);
-		Collectable("coin1", "Coin", 3);
-		Collectable("coin2", "Coin", 4);
-		Collectable("fruit", "Fruit", 5);
+		Collectable("coin1", "Coin", 3, 10);
+		Collectable("coin2", "Coin", 4, 10);
+		Collectable("fruit", "Fruit", 5, 1);
 		GameObject enemy = Enemy("enemy", 10, EnemyAI.NORMAL);
 		enemy.GetComponent<EnemyCtrl>().patrolSettings.isPatrol = true;
 		enemy.GetComponent<EnemyCtrl>().patrolSettings.patrolRadius = 2;
@@ -76,6 +76,7 @@ public static class Scenes {
 		spawner.activeZoneRadius = 5;
 		spawner.activeZoneLayer = 1 << PlayerLayer;
 		Trigger("checkpoint", "CheckPoint", 8);
+		Trigger("finish", "Finish", 60);
 
 		CameraFollows follow = new GameObject("Main Camera", typeof(Camera)) { tag = "MainCamera" }.AddComponent<CameraFollows>();
 		follow.transform.position = new Vector3(0, 1, -10);
@@ -173,9 +174,9 @@ public static class Scenes {
 		return trigger;
 	}
 
-	static void Collectable(string name, string tag, float x) {
+	static void Collectable(string name, string tag, float x, int value) {
 		GameObject collectable = Trigger(name, tag, x, typeof(Rigidbody2D), typeof(FloaterCtrl));
-		collectable.AddComponent<CollectableCtrl>().collectableValue = 1;
+		collectable.AddComponent<CollectableCtrl>().collectableValue = value;
 		collectable.GetComponent<Rigidbody2D>().gravityScale = 0;
 	}
 

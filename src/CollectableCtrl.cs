@@ -25,10 +25,12 @@ public class CollectableCtrl : MonoBehaviour
             if (this.gameObject.CompareTag("Coin"))
             {
                 SFXCtrl.instance.showSparkleEffect(this.gameObject.transform.position);
+                AudioFxCtrl.instance.coinPickUpSound(this.gameObject.transform.position);
                 Assets.Scripts.ScoreAndHealthCtrl.instance.UpdateDeltaCoins(collectableValue);
             }
             else if (this.gameObject.CompareTag("Fruit")){
                 SFXCtrl.instance.showSparkleEffect(this.gameObject.transform.position);
+                AudioFxCtrl.instance.fruitPickUpSound(this.gameObject.transform.position);
                 Assets.Scripts.ScoreAndHealthCtrl.instance.UpdateDeltaFruits(collectableValue);
             }
             

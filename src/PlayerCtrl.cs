@@ -156,6 +156,10 @@ public class PlayerCtrl : MonoBehaviour
             StartCoroutine(checkPoint(collision));
             Destroy(collision.gameObject);
         }
+        else if (collision.CompareTag("Finish"))
+        {
+            ScoreAndHealthCtrl.instance.processLevelCompletion();
+        }
     }
 
     private IEnumerator checkPoint(Collider2D collision)

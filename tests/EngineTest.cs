@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using Assets.Scripts;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // The scripts keep static singletons, so tests run one at a time.
@@ -32,5 +34,20 @@ public abstract class EngineTest : IDisposable {
 
 	protected static void Frames(int count) {
 		for (int i = 0; i < count; i++) Host.Frame();
+	}
+
+	/// <summary>An active object by name, or its copy made from a prefab, as example/ finds them.</summary>
+	protected static GameObject Obj(string name) { return GameObject.Find(name) ?? GameObject.Find(name + "(Clone)"); }
+
+	protected static bool Touch(string a, string b) { return Host.Contact(Obj(a).GetComponent<Collider2D>(), Obj(b).GetComponent<Collider2D>()); }
+
+	protected static string Text(string name) { return Obj(name).GetComponent<Text>().text; }
+
+	protected static float HealthBar() { return ((RectTransform)Obj("health").transform).sizeDelta.x; }
+
+	protected static ScoreAndHealth State() { return ScoreAndHealthCtrl.instance.getScoreAndHealth(); }
+
+	protected ScoreAndHealth Saved() {
+		return JsonUtility.FromJson<ScoreAndHealth>(CryptoEngine.Decrypt(File.ReadAllText(Path.Combine(saveFolder, "state.dat"))));
 	}
 }

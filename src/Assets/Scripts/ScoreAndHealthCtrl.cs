@@ -53,7 +53,7 @@ namespace Assets.Scripts {
 
 			// Level 0 is treated as the menu, so no saved state is loaded there.
 			if(instance.currentLevel != 0) {
-				instance.loadState(GameLoadMode.SCENE);
+				instance.loadState(GameLoadMode.SCENE, instance.currentLevel);
 			}
 		}
 
@@ -144,17 +144,19 @@ namespace Assets.Scripts {
 		/// Integer division turns coins into score, so 12345 coins add 1234 points. Coins are then
 		/// reset and the state is saved.
 		/// </summary>
-		private void processLevelCompletion() {
+		public void processLevelCompletion() {
 			instance.scoreAndHealth.score += (instance.scoreAndHealth.coins/GameSetting.COINS_TO_SCORE_FACTOR);
-			instance.scoreAndHealth.coins = 0;
+			UpdateCoins(0);
 			instance.score.text = (instance.scoreAndHealth.score + string.Empty);
 			instance.saveState();
 		}
 
 		public void UpdateFruits(int fruits) {
+			instance.scoreAndHealth.fruits = fruits;
 		}
 
 		public void UpdateDeltaFruits(int fruits) {
+			instance.scoreAndHealth.fruits += fruits;
 		}
 
 		public void UpdateLife(int life) {

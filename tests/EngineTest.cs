@@ -28,9 +28,13 @@ public abstract class EngineTest : IDisposable {
 		Scenes.Register();
 		SceneManager.LoadScene(0);
 		Host.Frame();
+		if (buildIndex == 0) return;
 		SceneManager.LoadScene(buildIndex);
 		Host.Frame();
 	}
+
+	/// <summary>What the scene's button NAME calls, as example/'s click command.</summary>
+	protected static void Click(string name) { Scenes.Buttons[name].click(); }
 
 	protected static void Frames(int count) {
 		for (int i = 0; i < count; i++) Host.Frame();
@@ -44,6 +48,8 @@ public abstract class EngineTest : IDisposable {
 	protected static string Text(string name) { return Obj(name).GetComponent<Text>().text; }
 
 	protected static float HealthBar() { return ((RectTransform)Obj("health").transform).sizeDelta.x; }
+
+	protected static Rigidbody2D Body(string name) { return Obj(name).GetComponent<Rigidbody2D>(); }
 
 	protected static ScoreAndHealth State() { return ScoreAndHealthCtrl.instance.getScoreAndHealth(); }
 

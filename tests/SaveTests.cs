@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Assets.Scripts;
 using Assets.Scripts.Model;
@@ -22,5 +23,17 @@ public class SaveTests : EngineTest {
 		Assert.Equal(450, ctrl.getScoreAndHealth().score);
 		Assert.Equal("4", ctrl.life.text);
 		Assert.Equal(100, ctrl.getHealth());
+	}
+
+	[Fact]
+	public void AnEmptySaveKeepsTheStateAndABrokenOneThrows() {
+		Open(2);
+		string file = Path.Combine(saveFolder, "state.dat");
+		File.WriteAllText(file, "");
+		ScoreAndHealthCtrl.instance.UpdateScore(77);
+		ScoreAndHealthCtrl.instance.loadState(GameLoadMode.SCENE);
+		Assert.Equal(77f, State().score);
+		File.WriteAllText(file, "not Base64!");
+		Assert.Throws<FormatException>(() => ScoreAndHealthCtrl.instance.loadState(GameLoadMode.SCENE));
 	}
 }

@@ -78,7 +78,7 @@ namespace UnityEngine {
 			foreach (MonoBehaviour b in Running()) if (!b.started && Runs(b)) { b.started = true; Send(b, "Start"); }
 			foreach (MonoBehaviour b in Running()) if (b.started && Runs(b)) Send(b, "Update");
 			foreach (Routine r in routines.ToList()) {
-				if (!r.owner || !r.owner.gameObject) routines.Remove(r);
+				if (!r.owner) routines.Remove(r);
 				else if (r.frame < frameCount && clock + 1e-6 >= r.wakeAt && !Advance(r)) routines.Remove(r);
 			}
 			foreach (MonoBehaviour b in Running()) if (b.started && Runs(b)) Send(b, "LateUpdate");

@@ -72,7 +72,7 @@ public static class Program {
 	}
 
 	/// <summary>An active scene object by name, or its copy made from a prefab.</summary>
-	static GameObject Find(string name) {
+	public static GameObject Find(string name) {
 		return GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
 	}
 

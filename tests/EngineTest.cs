@@ -41,7 +41,7 @@ public abstract class EngineTest : IDisposable {
 	}
 
 	/// <summary>An active object by name, or its copy made from a prefab, as example/ finds them.</summary>
-	protected static GameObject Obj(string name) { return GameObject.Find(name) ?? GameObject.Find(name + "(Clone)"); }
+	protected static GameObject Obj(string name) { return Program.Find(name); }
 
 	protected static bool Touch(string a, string b) { return Host.Contact(Obj(a).GetComponent<Collider2D>(), Obj(b).GetComponent<Collider2D>()); }
 

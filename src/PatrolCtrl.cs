@@ -129,9 +129,9 @@ public class PatrolCtrl : MonoBehaviour
     private void patrol(float delta, float current, Rigidbody2D rb)
     {
         Vector2 vel = rb.velocity;
-        // Speed stands in for the look-ahead distance, e.g. speed 2 with higherX 8 turns the enemy
-        // once x reaches 6.
-        float currentPosition = current + delta;
+        // Speed stands in for the look-ahead distance in the walking direction, e.g. speed 2 with
+        // higherX 8 turns the enemy once x reaches 6.
+        float currentPosition = current + direction * delta;
 
         if (currentPosition >= higherX)
         {

@@ -35,9 +35,15 @@ public class EnemyTests : EngineTest {
 		Assert.True(Obj("enemy").GetComponent<SpriteRenderer>().flipX);
 		Frames(10);
 		Assert.Equal(1f, Body("enemy").velocity.x);
-		Frames(50);
+		Frames(40);
 		Assert.Equal(-1f, Body("enemy").velocity.x);
 		Assert.False(Obj("enemy").GetComponent<SpriteRenderer>().flipX);
+		// Paused on the frame it turned, it must not turn back: after resuming it walks away.
+		Click("pause");
+		Frames(1);
+		Click("resume");
+		Frames(50);
+		Assert.InRange(Obj("enemy").transform.position.x, 9.9f, 10.1f);
 	}
 
 	[Fact]

@@ -126,7 +126,7 @@ namespace Assets.Scripts {
 
 		public void UpdateDeltaCoins(int coins) {
 			instance.scoreAndHealth.coins += coins;
-			instance.coins.text = long.Parse(instance.coins.text) + coins + string.Empty;
+			instance.coins.text = instance.scoreAndHealth.coins + string.Empty;
 			recalculateLife();
 		}
 
@@ -137,7 +137,9 @@ namespace Assets.Scripts {
 		private void recalculateLife() {
 			if(instance.scoreAndHealth.lifeLeft < GameSetting.MAX_LIFE && instance.scoreAndHealth.coins >= GameSetting.COINS_PER_LIFE) {
 				instance.scoreAndHealth.coins -= GameSetting.COINS_PER_LIFE;
+				instance.coins.text = instance.scoreAndHealth.coins + string.Empty;
 				instance.scoreAndHealth.lifeLeft = instance.scoreAndHealth.lifeLeft + 1;
+				instance.life.text = instance.scoreAndHealth.lifeLeft + string.Empty;
 			}
 		}
 		/// <summary>

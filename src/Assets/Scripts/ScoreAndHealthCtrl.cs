@@ -138,8 +138,7 @@ namespace Assets.Scripts {
 			if(instance.scoreAndHealth.lifeLeft < GameSetting.MAX_LIFE && instance.scoreAndHealth.coins >= GameSetting.COINS_PER_LIFE) {
 				instance.scoreAndHealth.coins -= GameSetting.COINS_PER_LIFE;
 				instance.coins.text = instance.scoreAndHealth.coins + string.Empty;
-				instance.scoreAndHealth.lifeLeft = instance.scoreAndHealth.lifeLeft + 1;
-				instance.life.text = instance.scoreAndHealth.lifeLeft + string.Empty;
+				UpdateDeltaLife(1);
 			}
 		}
 		/// <summary>

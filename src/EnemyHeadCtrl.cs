@@ -25,8 +25,8 @@ public class EnemyHeadCtrl : MonoBehaviour
             enemyObject.tag = "Untagged";
             // The enemyObject must carry an EnemyCtrl, or the score lookup throws.
             EnemyCtrl enemyCtrl = enemyObject.GetComponent<EnemyCtrl>();
-            Assets.Scripts.EnemySettings facade = Assets.Scripts.EnemyFacade.GetSetting(enemyCtrl.enemyAI);
-            Assets.Scripts.ScoreAndHealthCtrl.instance.UpdateDeltaScore(facade.score);
+            Assets.Scripts.EnemySettings enemySettings = Assets.Scripts.EnemyFacade.GetSetting(enemyCtrl.enemyAI);
+            Assets.Scripts.ScoreAndHealthCtrl.instance.UpdateDeltaScore(enemySettings.score);
             // Turns off the enemy's own colliders and deactivates its children.
             GameCtrl.instance.EnemyDiedAnimation(enemyObject);
             

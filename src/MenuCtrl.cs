@@ -51,8 +51,8 @@ public class MenuCtrl : MonoBehaviour
     /// The argument goes straight to SceneManager as a build index and loads synchronously, with no
     /// progress bar and no timeScale reset.
     /// </summary>
-    public void loadScene(int level)
+    public void loadScene(int sceneIndex)
     {
-        SceneManager.LoadScene(level);
+        SceneManager.LoadScene(sceneIndex);
     }
 }

@@ -131,9 +131,9 @@ public class PatrolCtrl : MonoBehaviour
         Vector2 vel = rb.velocity;
         // Speed stands in for the look-ahead distance in the walking direction, e.g. speed 2 with
         // higherX 8 turns the enemy once x reaches 6.
-        float currentPosition = current + direction * delta;
+        float lookAheadPosition = current + direction * delta;
 
-        if (currentPosition >= higherX)
+        if (lookAheadPosition >= higherX)
         {
             // Flip gets the old direction, so the sprite matches the new one: moving right shows
             // flipX true, as in startingDirection.
@@ -141,7 +141,7 @@ public class PatrolCtrl : MonoBehaviour
             direction = direction * -1;
             vel.x = direction * delta;
         }
-        else if (currentPosition <= lowerX)
+        else if (lookAheadPosition <= lowerX)
         {
             Flip(direction);
             direction = direction * -1;

@@ -6,7 +6,7 @@ using UnityEngine;
 public class PlayerCtrl : MonoBehaviour
 {
     public Player player;
-    Rigidbody2D myPlayer;
+    Rigidbody2D myRigidbody;
     Animator myAnimator;
     bool facingRight;
     public int collisionDelay;
@@ -25,7 +25,7 @@ public class PlayerCtrl : MonoBehaviour
     void Start()
     {
         facingRight = true;
-        myPlayer = this.GetComponent<Rigidbody2D>();
+        myRigidbody = this.GetComponent<Rigidbody2D>();
         myAnimator = this.GetComponent<Animator>();
         
             // Registers this player only the first time; a stored state is kept as it is.
@@ -82,8 +82,8 @@ public class PlayerCtrl : MonoBehaviour
                 myAnimator.SetBool("isGrounded", false);
                 // Vertical speed is cleared first so every jump gets the same height, whatever the
                 // fall speed.
-                myPlayer.velocity = new Vector2(myPlayer.velocity.x, 0);
-                myPlayer.AddForce(new Vector2(0, player.jumpPower), ForceMode2D.Impulse);
+                myRigidbody.velocity = new Vector2(myRigidbody.velocity.x, 0);
+                myRigidbody.AddForce(new Vector2(0, player.jumpPower), ForceMode2D.Impulse);
                 grounded = false;
                 // A button jump stays pending until the player is grounded, so a press in mid-air
                 // fires on landing.
@@ -94,7 +94,7 @@ public class PlayerCtrl : MonoBehaviour
         grounded = Physics2D.OverlapCircle(player.playerFoot.position, groundCheckRadius, player.groundLayer);
         if (!grounded)
         {
-            myAnimator.SetFloat("jumpVelocity", myPlayer.velocity.y);
+            myAnimator.SetFloat("jumpVelocity", myRigidbody.velocity.y);
         }
         myAnimator.SetBool("isGrounded", grounded);
     }
@@ -107,7 +107,7 @@ public class PlayerCtrl : MonoBehaviour
         }
         myAnimator.SetBool("isPlayerHit", false);
         Flip(movespeed);
-        myPlayer.velocity = new Vector2(movespeed, myPlayer.velocity.y);
+        myRigidbody.velocity = new Vector2(movespeed, myRigidbody.velocity.y);
         myAnimator.SetFloat("speed", Mathf.Abs(movespeed));
     }
     void Flip(float horizontal)
@@ -187,10 +187,10 @@ public class PlayerCtrl : MonoBehaviour
                     if (enemyScript.enemyList == EnemyList.LEVEL_CHO_Boss)
                     {
                         Destroy(collision.gameObject);
-                        GameCtrl.instance.PlayerExplodAnimation(myPlayer.gameObject);
+                        GameCtrl.instance.PlayerExplodAnimation(myRigidbody.gameObject);
                     }
                     else {                      
-                        GameCtrl.instance.PlayerDiedAnimation(myPlayer.gameObject);
+                        GameCtrl.instance.PlayerDiedAnimation(myRigidbody.gameObject);
                     }
                     // Returning here skips TakeDamage, so gotHit stays true and later enemy
                     // contacts are ignored.

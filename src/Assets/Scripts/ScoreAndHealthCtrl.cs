@@ -76,8 +76,8 @@ namespace Assets.Scripts {
 			if (newHealth > 100) newHealth = 100;
 
 			instance.scoreAndHealth.health = newHealth;
-			RectTransform RectComponent = (RectTransform)instance.healthProgress.transform;
-			RectComponent.sizeDelta = new Vector2(newHealth, RectComponent.rect.height);
+			RectTransform rectComponent = (RectTransform)instance.healthProgress.transform;
+			rectComponent.sizeDelta = new Vector2(newHealth, rectComponent.rect.height);
 		}
 		/// <summary>
 		/// HighestLevel only ever grows.
@@ -191,27 +191,27 @@ namespace Assets.Scripts {
 			} else if (mode == GameLoadMode.CHECKPOINT) {
 				UpdateCoins(instance.scoreAndHealth.coins);
 				Vector2 playerPosition = new Vector2(instance.scoreAndHealth.playerX, instance.scoreAndHealth.playerY);
-				CameraFollows childCam = Camera.main.GetComponent<CameraFollows>();
+				CameraFollows cameraFollows = Camera.main.GetComponent<CameraFollows>();
 				MobileUICtrl mUICtrl = UnityEngine.Object.FindObjectOfType<MobileUICtrl>();
 				// The respawned player takes jump power and speed from the shared Player state, so
 				// StateManagementCtrl must hold a PLAYER entry.
-				GameObject temp = Instantiate(instance.player, playerPosition, Quaternion.identity);
+				GameObject respawnedPlayer = Instantiate(instance.player, playerPosition, Quaternion.identity);
 
-				mUICtrl.ResetPlayerController(temp);
-				PlayerCtrl playerController = temp.GetComponent<PlayerCtrl>();
+				mUICtrl.ResetPlayerController(respawnedPlayer);
+				PlayerCtrl playerController = respawnedPlayer.GetComponent<PlayerCtrl>();
 				Player p = ((Player)StateManagementCtrl.instance.getState(StateKey.PLAYER));
 				playerController.player.jumpPower = p.jumpPower;
 				playerController.player.movementSpeed = p.movementSpeed;
-				childCam.target = temp.transform;
+				cameraFollows.target = respawnedPlayer.transform;
 				// The saved coordinates are applied as localPosition after reparenting, so they
 				// count relative to playerContainer. The object is switched off while it is moved
 				// and tagged.
-				temp.SetActive(false);
-				temp.transform.parent = instance.playerContainer;
-				temp.transform.localPosition = playerPosition;
-				temp.tag = "Player";
-				temp.SetActive(true);
-				childCam.enabled = true;
+				respawnedPlayer.SetActive(false);
+				respawnedPlayer.transform.parent = instance.playerContainer;
+				respawnedPlayer.transform.localPosition = playerPosition;
+				respawnedPlayer.tag = "Player";
+				respawnedPlayer.SetActive(true);
+				cameraFollows.enabled = true;
 			}
 		}
 

@@ -13,8 +13,8 @@ namespace Assets.Scripts.Model {
 			loadLevelMapping();
 		}
 
-		public int getSceneIndex(Scene currentScene) {
-			return sceneMapping[currentScene];
+		public int getSceneIndex(Scene scene) {
+			return sceneMapping[scene];
 		}
 
 		/// <summary>

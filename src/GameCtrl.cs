@@ -159,14 +159,13 @@ public class GameCtrl : MonoBehaviour
     }
     IEnumerator LoadingSceneRealProgress(int sceneIndex)
     {
-        Vector3 cameraPosition = new Vector3(0, 0, 0);
         // The prefab must hold a ProgressBarController with its slider assigned.
-        var instanceObject = Instantiate(loadingCanvas, cameraPosition, Quaternion.identity);
+        var instanceObject = Instantiate(loadingCanvas, Vector3.zero, Quaternion.identity);
         sceneAO = SceneManager.LoadSceneAsync(sceneIndex);
         // While activation is held, progress stops at 0.9. That is why LOAD_READY_PERCENTAGE is
         // 0.9 and the bar is jumped to 1 there.
         sceneAO.allowSceneActivation = false;
-        ProgressBarController pc = instanceObject.GetComponent<ProgressBarController>() as ProgressBarController;
+        ProgressBarController pc = instanceObject.GetComponent<ProgressBarController>();
         while (!sceneAO.isDone)
         {
 

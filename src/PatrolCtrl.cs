@@ -85,7 +85,6 @@ public class PatrolCtrl : MonoBehaviour
             instanceScript.spawnSettings = new EnemySpawnSettings();
             instanceScript.spawnSettings.isSpawn = false;
             instanceScript.speed= originalEnemyScript.speed;
-            instanceScript.patrolSettings = new EnemyPatrolSettings(); 
             instanceScript.patrolSettings = originalEnemyScript.patrolSettings;
             instanceScript.direction = originalEnemyScript.direction;
             instanceScript.onCollideDiversion = originalEnemyScript.onCollideDiversion; 

@@ -17,21 +17,20 @@ public class SFXCtrl : MonoBehaviour
 
     public void showPLayerLandDust(Vector3 pos)
     {
-        GameObject dust = Instantiate(sfx.sfx_player_dust, pos, Quaternion.identity);
+        Instantiate(sfx.sfx_player_dust, pos, Quaternion.identity);
 
     }
 
     public void showSparkleEffect(Vector3 pos)
     {
-        GameObject dust = Instantiate(sfx.sfx_sparkle_effect, pos, Quaternion.identity);
+        Instantiate(sfx.sfx_sparkle_effect, pos, Quaternion.identity);
 
     }
     public void showExplodEffect(Vector3 pos)
     {
-        float time = 10;
         GameObject explod = Instantiate(sfx.sfx_explode, pos, Quaternion.identity);
         // Only the explosion is removed here, after 10 seconds; dust and sparkle instances are
         // left as they are.
-        Destroy(explod, time);
+        Destroy(explod, 10);
     }
 }

@@ -199,7 +199,7 @@ namespace Assets.Scripts {
 
 				mUICtrl.ResetPlayerController(respawnedPlayer);
 				PlayerCtrl playerController = respawnedPlayer.GetComponent<PlayerCtrl>();
-				Player p = ((Player)StateManagementCtrl.instance.getState(StateKey.PLAYER));
+				Player p = (Player)StateManagementCtrl.instance.getState(StateKey.PLAYER);
 				playerController.player.jumpPower = p.jumpPower;
 				playerController.player.movementSpeed = p.movementSpeed;
 				cameraFollows.target = respawnedPlayer.transform;
